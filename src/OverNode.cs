@@ -61,7 +61,9 @@ public class OverNode : Node
             BarrierData data = DataManage.Instance.GetBarrierData();
             data.UpUnlockLevel(GameController.Instance.CurLevel + 1);
             DataManage.Instance.SetBarrierData(data);
-            DataManage.Instance.SetLevelData(new LevelData() { id = GameController.Instance.CurLevel, isPass = true });
+            LevelData level = DataManage.Instance.levelList.Find(p => p.id == GameController.Instance.CurLevel);
+            level.isPass = true;
+            DataManage.Instance.SetLevelData(level);
         }
         GameTool.SetImageSprite(anim.GetComponent<Image>(), UtilPath.com + (isPass ? "btn_clear" : "btn_gameover"), false);
         GameTool.SetImageSprite(icon, UtilPath.over + iconStr, true);

@@ -39,6 +39,7 @@ public class SelectNode : Node
                 }
                 curLevelItem = value;
                 curLevelItem.SelectEffect(true);
+                SetIcon();
             }
             else
             {
@@ -47,6 +48,7 @@ public class SelectNode : Node
                     curLevelItem.SelectEffect(false);
                 }
                 curLevelItem = null;
+                SetIcon();
             }
         }
     }
@@ -59,7 +61,7 @@ public class SelectNode : Node
         for (int i = 0; i < DataManage.Instance.GetBarrierData().maxLevel; i++)
         {
             SelectItem slcItem = levelItemList[i];
-            slcItem.name = levelDatas[i].ToString();
+            slcItem.name = levelDatas[i].id.ToString();
             slcItem.gameObject.SetActive(true);
             slcItem.Init(levelDatas[i], this);
         }

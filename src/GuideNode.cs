@@ -1,0 +1,6 @@
+/// <summary>
+/// How to play; closed by its close button.
+/// </summary>
+public class GuideNode : Node
+{
+}
