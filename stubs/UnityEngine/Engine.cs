@@ -183,6 +183,10 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
+            foreach (GameObject go in s_Objects)
+            {
+                go.m_Destroyed = true;
+            }
             s_Objects.Clear();
             s_ToDestroy.Clear();
             Time.Reset();
