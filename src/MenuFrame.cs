@@ -160,13 +160,15 @@ public class MenuFrame : Frame
     }
 
     /// <summary>
-    /// Lines the items up from the left of goodsContent.
+    /// Lines the items up from the left of goodsContent, in slot order (a drag puts its item
+    /// last among the children).
     /// </summary>
     private void Layout()
     {
         for (int i = 0; i < items.Count; i++)
         {
             items[i].transform.localPosition = new Vector3(i * (itemSize + 10f), 0f, 0f);
+            items[i].transform.SetAsLastSibling();
         }
     }
 

@@ -90,7 +90,7 @@ public static class Prefabs
                 Type t = f.FieldType;
                 Type elem = t.IsArray ? t.GetElementType()
                     : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
-                string name = top ? LevelName(f.Name) : f.Name;
+                string name = top ? LevelName(f.Name, typeof(Collider2D).IsAssignableFrom(t)) : f.Name;
                 if (elem == typeof(float))
                 {
                     // Page positions of a paged list.
@@ -158,10 +158,10 @@ public static class Prefabs
         }
 
         /// <summary>
-        /// d_x is dN_x and sw_x is swN_x in level N; a field naming a zone of the level (hk for
-        /// swN_hk) is that zone.
+        /// d_x is dN_x and sw_x is swN_x in level N; a collider field naming a zone of the level
+        /// (hk for swN_hk) is that zone.
         /// </summary>
-        private string LevelName(string field)
+        private string LevelName(string field, bool collider)
         {
             foreach (string prefix in new[] { "d_", "sw_" })
             {
@@ -171,7 +171,7 @@ public static class Prefabs
                 }
             }
             string zone = "sw" + m_Level + "_" + field;
-            return m_Targets.Contains(zone) ? zone : field;
+            return collider && m_Targets.Contains(zone) ? zone : field;
         }
 
         private object Make(Type t, string name, GameObject host, bool top, int depth)
