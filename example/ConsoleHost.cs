@@ -26,7 +26,7 @@ public class ConsoleHost
     }
 
     /// <summary>
-    /// A new engine with the scene loaded and its first frame run; saves go to saveFolder.
+    /// A new engine with the scene loaded and its first two frames run; saves go to saveFolder.
     /// </summary>
     public static ConsoleHost Start(string saveFolder)
     {
@@ -36,7 +36,8 @@ public class ConsoleHost
         Resources.PrefabBuilder = Prefabs.Build;
         ConsoleHost host = new ConsoleHost();
         host.LoadScene();
-        Engine.Tick(FrameTime);
+        // The first frame opens the home screen; the second starts what it made (its buttons).
+        host.Tick(2);
         return host;
     }
 
