@@ -72,6 +72,10 @@ namespace UnityEngine
             {
                 position = world;
             }
+            foreach (UI.MaskableGraphic g in GetComponentsInChildren<UI.MaskableGraphic>(true))
+            {
+                g.RecalculateMasking();
+            }
         }
 
         internal void Detach()

@@ -182,6 +182,22 @@ namespace UnityEngine.UI
         {
             return baseMaterial;
         }
+
+        /// <summary>
+        /// The stencil depth is worked out again on the next GetModifiedMaterial: called on enable,
+        /// on a new parent and when a mask above turns on or off.
+        /// </summary>
+        public virtual void RecalculateMasking()
+        {
+            StencilMaterial.Remove(m_MaskMaterial);
+            m_MaskMaterial = null;
+            m_ShouldRecalculateStencil = true;
+        }
+
+        internal override void OnEngineEnable()
+        {
+            m_ShouldRecalculateStencil = true;
+        }
     }
 
     public class Image : MaskableGraphic
@@ -257,6 +273,17 @@ namespace UnityEngine.UI
         {
             return true;
         }
+
+        internal override void OnEngineEnable()
+        {
+            MaskUtilities.NotifyStencilStateChanged(this);
+        }
+
+        internal override void OnEngineDisable()
+        {
+            base.OnEngineDisable();
+            MaskUtilities.NotifyStencilStateChanged(this);
+        }
     }
 
     public class CanvasScaler : UIBehaviour
@@ -292,15 +319,35 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// Counts the active masks above the transform, up to and including stopAfter.
+        /// Tells the maskable graphics under the mask's object that their stencil changed.
+        /// </summary>
+        public static void NotifyStencilStateChanged(Component mask)
+        {
+            foreach (MaskableGraphic g in mask.GetComponentsInChildren<MaskableGraphic>(true))
+            {
+                if (g.gameObject != mask.gameObject)
+                {
+                    g.RecalculateMasking();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Counts the active masks (with an active graphic) above the transform, up to and
+        /// including stopAfter.
         /// </summary>
         public static int GetStencilDepth(Transform transform, Transform stopAfter)
         {
             int depth = 0;
+            if (transform == stopAfter)
+            {
+                return depth;
+            }
             for (Transform t = transform.parent; t != null; t = t.parent)
             {
                 Mask mask = t.GetComponent<Mask>();
-                if (mask != null && mask.IsActive())
+                Graphic graphic = t.GetComponent<Graphic>();
+                if (mask != null && mask.IsActive() && graphic != null && graphic.IsActive())
                 {
                     depth++;
                 }
