@@ -45,6 +45,7 @@ public sealed unsafe class TestGame : IDisposable
                 ((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
             }
         }
+        Engine.Output -= Lines.Add;
         Engine.Output += Lines.Add;
         Host = ConsoleHost.Start(SaveFolder);
     }
