@@ -177,10 +177,9 @@ public class LevelFrame : Frame
     {
         base.Close();
         // Clearing lets the next Open rebuild the stops. RemoveAll cancels a pending OverFrame
-        // callback, so the input it blocked is turned back on (the menu can leave meanwhile).
+        // callback.
         moveList.Clear();
         SetTimeout.RemoveAll();
-        GameController.Instance.isInput = true;
     }
 
     //关卡移动的节点列表

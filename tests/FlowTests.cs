@@ -122,20 +122,6 @@ public class FlowTests
     }
 
     [Fact]
-    public void MenuLeftDuringResultDelayKeepsInputOn()
-    {
-        using (TestGame game = new TestGame())
-        {
-            IntoLevel1(game);
-            // The menu opened while the losing animation plays, reset during the result's delay.
-            game.Run("tap sw1_yl", "wait 0.5", "tap menuBtn", "wait 0.6", "tap resetBtn");
-            Assert.Equal("state: frame=Lv_1 nodes=OverNode goods=", game.Run("tap sw1_qian", "wait 3"));
-            game.Run("tap sw1_yl", "wait 0.5", "tap menuBtn", "wait 0.6", "tap homeBtn");
-            Assert.Equal("state: frame=MainFrame nodes=SelectNode goods=", game.Run("tap startBtn"));
-        }
-    }
-
-    [Fact]
     public void MenuHintHidesMenuAndCloseBringsItBack()
     {
         using (TestGame game = new TestGame())

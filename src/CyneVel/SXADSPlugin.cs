@@ -312,8 +312,6 @@ namespace CyneVel
 
         public virtual void Destory()
         {
-            // Mended: a pending retry no longer reloads a destroyed unit every m_ReLoadTime.
-            SXSchedule.SP.RemoveSchedule(_timerLoadAds, this);
             m_SXADSPlugin.Destory(m_AdsID);
         }
 
