@@ -24,12 +24,13 @@ public class ResourcesManager
     /// </summary>
     public GameObject GetGameObject(string path, string name)
     {
-        // The engine stand-in builds a fresh object on each load, so no copy is made here.
-        GameObject go = Resources.Load<GameObject>(path);
-        if (go != null)
+        GameObject prefab = Resources.Load<GameObject>(path);
+        if (prefab == null)
         {
-            go.name = name;
+            return null;
         }
+        GameObject go = Object.Instantiate(prefab);
+        go.name = name;
         return go;
     }
 

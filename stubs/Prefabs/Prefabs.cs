@@ -19,7 +19,8 @@ public static class Prefabs
     private static List<GoodsData> s_Goods;
 
     /// <summary>
-    /// The prefab at path, active, or null when no game component is named like it.
+    /// The prefab at path, inactive (Instantiate makes an active copy), or null when no game
+    /// component is named like it.
     /// </summary>
     public static GameObject Build(string path)
     {
@@ -40,7 +41,6 @@ public static class Prefabs
             // The rate button: an IChannelLink the home screen hands its link.
             builder.Child("rateBtn", root.transform).AddComponent<Button>().gameObject.AddComponent<RateOpenUrlScript>();
         }
-        root.SetActive(true);
         return root;
     }
 

@@ -168,8 +168,11 @@ namespace UnityEngine
         /// </summary>
         public static string Folder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
+        private static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
+
         /// <summary>
-        /// Stand-in only: builds the prefab at a path; set by the host.
+        /// Stand-in only: builds the prefab at a path, inactive; set by the host. A loaded prefab
+        /// is kept, as Unity keeps a loaded asset.
         /// </summary>
         public static Func<string, GameObject> PrefabBuilder { get; set; }
 
@@ -185,7 +188,16 @@ namespace UnityEngine
             }
             if (typeof(T) == typeof(GameObject))
             {
-                return PrefabBuilder == null ? null : (T)(Object)PrefabBuilder(path);
+                if (!s_Prefabs.TryGetValue(path, out GameObject prefab) || prefab == null)
+                {
+                    prefab = PrefabBuilder?.Invoke(path);
+                    if (prefab != null)
+                    {
+                        prefab.m_PrefabPath = path;
+                    }
+                    s_Prefabs[path] = prefab;
+                }
+                return prefab == null ? null : (T)(Object)prefab;
             }
             T placeholder = (T)Activator.CreateInstance(typeof(T), true);
             placeholder.name = last;
