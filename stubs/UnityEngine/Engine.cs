@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        public static int FrameCount { get; private set; }
-
         internal static IEnumerable<GameObject> Objects
         {
             get { return s_Objects.Where(g => !g.m_Destroyed); }
@@ -44,7 +42,6 @@ namespace UnityEngine
         public static void Tick(float deltaTime)
         {
             Time.Advance(deltaTime);
-            FrameCount++;
             Behaviour[] all = Objects.SelectMany(g => g.m_Components.OfType<Behaviour>()).ToArray();
             foreach (Behaviour b in all)
             {
@@ -192,7 +189,6 @@ namespace UnityEngine
             Time.Reset();
             PlayerPrefs.DeleteAll();
             QuitRequested = false;
-            FrameCount = 0;
         }
     }
 }

@@ -27,12 +27,6 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
         public override bool Equals(object o) => o is Vector2 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => "(" + x + ", " + y + ")";
@@ -73,12 +67,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            Vector3 d = a - b;
-            return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
 
         public override bool Equals(object o) => o is Vector3 v && this == v;
@@ -137,11 +125,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public static Color white
-        {
-            get { return new Color(1f, 1f, 1f); }
         }
 
         public static Color gray

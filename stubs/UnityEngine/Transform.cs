@@ -84,16 +84,6 @@ namespace UnityEngine
             m_Parent = null;
         }
 
-        public int childCount
-        {
-            get { return Children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return Children[index];
-        }
-
         public Transform Find(string n)
         {
             Transform t = this;
@@ -106,11 +96,6 @@ namespace UnityEngine
                 }
             }
             return t;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return m_Parent == null ? 0 : m_Parent.Children.IndexOf(this);
         }
 
         public void SetAsFirstSibling()
@@ -141,17 +126,9 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
 
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
         public Rect rect
         {
-            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+            get { return new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y); }
         }
 
         /// <summary>

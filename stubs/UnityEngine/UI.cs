@@ -156,7 +156,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : UIBehaviour
     {
-        public Color color { get; set; } = Color.white;
+        public Color color { get; set; } = new Color(1f, 1f, 1f);
 
         protected bool useLegacyMeshGeneration { get; set; }
 
