@@ -126,6 +126,9 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
 
+        /// <summary>
+        /// The rect around the object's position, the pivot at its centre.
+        /// </summary>
         public Rect rect
         {
             get { return new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y); }
