@@ -80,10 +80,9 @@ public static class Prefabs
                 return;
             }
             bool top = m_Level != null && owner is LevelFrame;
-            foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.DeclaringType.Assembly != s_Game || f.IsInitOnly || f.IsDefined(typeof(HideInInspector))
-                    || !(f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")))
+                if (f.DeclaringType.Assembly != s_Game || f.IsInitOnly || !f.IsPublic || f.IsDefined(typeof(HideInInspector)))
                 {
                     continue;
                 }
