@@ -5,6 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// Moves its object through pointList (when point is set) and sizes it through sizeList over time
 /// seconds, ending exactly on the last entries, then calls pointEndAction and sizeEndAction.
+/// It starts from Play() and each time its object becomes active.
 /// </summary>
 public class CommonAnimation : MonoBehaviour
 {
@@ -28,6 +29,11 @@ public class CommonAnimation : MonoBehaviour
     {
         elapsed = 0f;
         playing = true;
+    }
+
+    private void OnEnable()
+    {
+        Play();
     }
 
     private void Update()

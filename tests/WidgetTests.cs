@@ -266,8 +266,6 @@ public class WidgetTests
             anims[0].gameObject.SetActive(false);
             e.Play();
             Assert.True(root.activeSelf && anims[0].gameObject.activeSelf && !e.isPlaying);
-            anims[0].Play();
-            anims[1].Play();
             Tick(4);
             Assert.False(anims[0].gameObject.activeSelf);
             Assert.Equal(Vector2.zero, anims[0].GetComponent<RectTransform>().sizeDelta);
