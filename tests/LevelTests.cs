@@ -74,6 +74,7 @@ public class LevelTests
     [InlineData(25, "tap d25_dyg;tap sw25_gl;wait 1;tap sw25_ma", "win cg")]
     [InlineData(26, "tap d26_wan;drag d26_wan sw26_rl;tap sw26_qian", "win cg")]
     [InlineData(27, "tap d27_jt;drag d27_jt sw27_hk;wait 1", "loss sb")]
+    [InlineData(27, "tap sw27_hp;wait 0.5;tap d27_jt;tap sw27_left;wait 1;drag d27_jt sw27_dc;tap d27_jt;tap sw27_right;wait 0.6;drag d27_jt sw27_hk;wait 1", "win cg")]
     [InlineData(28, "tap d28_ykq;drag d28_ykq sw28_pm;wait 3", "win cg")]
     [InlineData(29, "tap d29_st;drag d29_st sw29_xj;wait 1;drag d29_kj sw29_kj;tap sw29_qian", "win cg")]
     [InlineData(30, "tap d30_xd;drag d30_xd sw30_zt;tap sw30_zt", "win sw30_cg")]

@@ -157,8 +157,8 @@ public static class Prefabs
         }
 
         /// <summary>
-        /// d_x is dN_x and sw_x is swN_x in level N; a collider field naming a zone of the level
-        /// (hk for swN_hk) is that zone.
+        /// d_x is dN_x and sw_x is swN_x in level N (d_x1 is dN_x when only dN_x is an item); a
+        /// collider field naming a zone of the level (hk for swN_hk) is that zone.
         /// </summary>
         private string LevelName(string field, bool collider)
         {
@@ -166,7 +166,11 @@ public static class Prefabs
             {
                 if (field.StartsWith(prefix))
                 {
-                    return prefix.TrimEnd('_') + m_Level + field.Substring(prefix.Length - 1);
+                    string name = prefix.TrimEnd('_') + m_Level + field.Substring(prefix.Length - 1);
+                    // A second copy of a pickup (d_jt1 beside d_jt) with no item of its own is that item.
+                    string copyOf = name.TrimEnd("0123456789".ToCharArray());
+                    return prefix == "d_" && copyOf != name && !s_Goods.Any(g => g.IconID == name)
+                        && s_Goods.Any(g => g.IconID == copyOf) ? copyOf : name;
                 }
             }
             string zone = "sw" + m_Level + "_" + field;
