@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,7 +9,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The host's part: loads the scene as Unity would, runs frames at 30 a second of game time and
-/// plays commands (tap, drag, wait, slide, key escape, quit) as pointer events and key presses.
+/// plays commands (tap, drag, wait, slide, key escape, quit) as pointer events and key presses;
+/// look prints what the screen shows.
 /// </summary>
 public class ConsoleHost
 {
@@ -83,7 +85,7 @@ public class ConsoleHost
     /// </summary>
     private string Do(string command, string[] args)
     {
-        GameObject go = args.Length > 0 ? GameObject.Find(args[0]) : null;
+        GameObject go = args.Length > 0 ? OnTop(args[0]) : null;
         if ((command == "tap" || command == "drag" || command == "slide") && go == null)
         {
             return args.Length > 0 ? "no active object named " + args[0] : "usage: " + command + " NAME";
@@ -95,7 +97,7 @@ public class ConsoleHost
                 Tick(1);
                 return null;
             case "drag":
-                GameObject target = args.Length > 1 ? GameObject.Find(args[1]) : null;
+                GameObject target = args.Length > 1 ? OnTop(args[1]) : null;
                 if (target == null)
                 {
                     return args.Length > 1 ? "no active object named " + args[1] : "usage: drag NAME TARGET";
@@ -127,11 +129,59 @@ public class ConsoleHost
                 Input.PressKey(KeyCode.Escape);
                 Tick(1);
                 return null;
+            case "look":
+                Look();
+                return null;
             case "quit":
                 m_Quit = true;
                 return null;
             default:
-                return "unknown command: " + command + " (tap, drag, wait, slide, key, quit)";
+                return "unknown command: " + command + " (tap, drag, wait, slide, key, look, quit)";
+        }
+    }
+
+    /// <summary>
+    /// The active objects in draw order: depth-first through the scene, a parent before its
+    /// children, siblings in order; the last one drawn is on top.
+    /// </summary>
+    private static IEnumerable<GameObject> Drawn()
+    {
+        return Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+    }
+
+    /// <summary>
+    /// The active object of that name drawn on top, as a finger hits it; null when there is none.
+    /// </summary>
+    private static GameObject OnTop(string name)
+    {
+        return Drawn().LastOrDefault(g => g.name == name);
+    }
+
+    /// <summary>
+    /// Prints a line for each active object, in draw order, that takes a tap or a drag, shows a
+    /// text or a sprite, or holds a slider: its name, tap/drag, "text", sprite=name, value=v.
+    /// </summary>
+    private static void Look()
+    {
+        foreach (GameObject go in Drawn())
+        {
+            Behaviour[] own = go.GetComponentsInChildren<Behaviour>().Where(b => b.gameObject == go && b.isActiveAndEnabled).ToArray();
+            List<string> parts = new List<string>();
+            if (own.Any(b => b is UIEventListener l ? l.onClick != null || l.onClickGo != null : b is IPointerClickHandler))
+            {
+                parts.Add("tap");
+            }
+            if (own.OfType<UIEventListener>().Any(l => l.onDragEnd != null))
+            {
+                parts.Add("drag");
+            }
+            parts.AddRange(own.OfType<Text>().Where(t => t.text.Length > 0).Select(t => "\"" + t.text + "\""));
+            parts.AddRange(own.OfType<Image>().Where(i => i.sprite != null).Select(i => "sprite=" + i.sprite.name));
+            parts.AddRange(own.OfType<Slider>().Select(sl => "value=" + sl.value.ToString("0.##", CultureInfo.InvariantCulture)));
+            if (parts.Count > 0)
+            {
+                Engine.Print("look: " + go.name + " " + string.Join(" ", parts));
+            }
         }
     }
 

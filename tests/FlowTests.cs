@@ -61,6 +61,8 @@ public class FlowTests
             Assert.Equal(Level1, game.Run("tap closeBtn"));
             Assert.Equal(Level1, game.Run("tap menuBtn", "tap homeBtn", "tap startBtn", "tap 1", "tap 1"));
             Assert.Equal(Level1, game.Run("tap menuBtn", "tap resetBtn"));
+            game.Restart();
+            Assert.Equal(Level1, game.Run("tap startBtn", "tap 1", "tap 1"));
         }
     }
 
@@ -128,9 +130,8 @@ public class FlowTests
         {
             IntoLevel1(game);
             Assert.Equal("state: frame=Lv_1 nodes=MenuNode,GuideNode goods=", game.Run("tap menuBtn", "tap guideBtn"));
-            // Both have a closeBtn: the guide's (made first, by the level) is the one on top.
-            game.Host.Tap(GameObject.Find("GuideNode").transform.Find("closeBtn").gameObject);
-            Assert.Equal("state: frame=Lv_1 nodes=MenuNode goods=", game.Run("wait 0"));
+            // Both have a closeBtn: the guide's, made first by the level but drawn last, is tapped.
+            Assert.Equal("state: frame=Lv_1 nodes=MenuNode goods=", game.Run("tap closeBtn"));
             Assert.Equal("state: frame=Lv_1 nodes=GetHintNode goods=", game.Run("tap tishiBtn"));
             Assert.False(Active("hintItems0"));
             game.Run("tap getBtn");

@@ -25,6 +25,8 @@ public class HintTests
             Assert.Equal("", Shown());
             game.Run("tap getBtn");
             Assert.Equal(hint, Shown());
+            game.Run("look");
+            Assert.Contains("look: text \"" + hint + "\"", game.Lines);
             Assert.Contains("{\"id\":3,\"hint\":true,\"answer\":false", File.ReadAllText(levelJson));
             game.Run("tap getBtn");
             Assert.Equal(hint + "|" + answer, Shown());

@@ -25,6 +25,14 @@ namespace UnityEngine
             get { return s_Objects.Where(g => !g.m_Destroyed); }
         }
 
+        /// <summary>
+        /// The objects at the top of the scene, in the order they were made.
+        /// </summary>
+        public static IEnumerable<GameObject> Roots
+        {
+            get { return Objects.Where(g => g.transform.parent == null); }
+        }
+
         public static void Print(string line)
         {
             Output?.Invoke(line);
@@ -176,7 +184,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Drops every object and the engine's own state, as a new start of the player does.
+        /// Drops every object and the engine's own state, as a new start of the player does; the
+        /// PlayerPrefs are read again from the save folder.
         /// </summary>
         public static void Reset()
         {
@@ -187,7 +196,7 @@ namespace UnityEngine
             s_Objects.Clear();
             s_ToDestroy.Clear();
             Time.Reset();
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Load();
             QuitRequested = false;
         }
     }

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine): time, input, logging, application, saved prefs,
-// resources, audio, camera, colliders and animators, only what src calls. The art and sound are
-// missing, so sprites and clips are blank placeholders named by their path.
+// Stand-in for the Unity engine (UnityEngine): time, input, logging, application, saved prefs (a
+// file in the save folder), resources, audio, camera, colliders and animators, only what src calls.
+// The art and sound are missing, so sprites and clips are blank placeholders named by their path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,9 +115,18 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Kept between starts, as Unity keeps them: in the file PlayerPrefs.txt of the save folder, a
+    /// line "key TAB value" each, written whenever a value is set.
+    /// </summary>
     public static class PlayerPrefs
     {
         private static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+
+        private static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
+        }
 
         public static bool HasKey(string key)
         {
@@ -127,11 +136,28 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             s_Values[key] = value;
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllLines(FilePath, s_Values.Select(kv => kv.Key + "\t" + kv.Value));
         }
 
-        internal static void DeleteAll()
+        /// <summary>
+        /// Drops the values in memory and reads those the save folder keeps.
+        /// </summary>
+        internal static void Load()
         {
             s_Values.Clear();
+            if (!File.Exists(FilePath))
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines(FilePath))
+            {
+                int tab = line.LastIndexOf('\t');
+                if (tab > 0)
+                {
+                    s_Values[line.Substring(0, tab)] = int.Parse(line.Substring(tab + 1));
+                }
+            }
         }
     }
 
