@@ -169,8 +169,7 @@ public static class Prefabs
                     string name = prefix.TrimEnd('_') + m_Level + field.Substring(prefix.Length - 1);
                     // A second copy of a pickup (d_jt1 beside d_jt) with no item of its own is that item.
                     string copyOf = name.TrimEnd("0123456789".ToCharArray());
-                    return prefix == "d_" && copyOf != name && !s_Goods.Any(g => g.IconID == name)
-                        && s_Goods.Any(g => g.IconID == copyOf) ? copyOf : name;
+                    return !s_Goods.Any(g => g.IconID == name) && s_Goods.Any(g => g.IconID == copyOf) ? copyOf : name;
                 }
             }
             string zone = "sw" + m_Level + "_" + field;

@@ -152,11 +152,8 @@ namespace UnityEngine
             }
             foreach (string line in File.ReadAllLines(FilePath))
             {
-                int tab = line.LastIndexOf('\t');
-                if (tab > 0)
-                {
-                    s_Values[line.Substring(0, tab)] = int.Parse(line.Substring(tab + 1));
-                }
+                string[] keyValue = line.Split('\t');
+                s_Values[keyValue[0]] = int.Parse(keyValue[1]);
             }
         }
     }
