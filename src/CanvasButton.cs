@@ -24,6 +24,7 @@ public class CanvasButton : Selectable
             canvas.alpha = canvas.alpha > 0.5f ? 0 : 1;
             // A button with Loop off stops taking input after its first click.
             canvas.interactable = Loop;
+            isOn = !isOn;
             if (onValueChange != null)
                 onValueChange(isOn);
         };

@@ -47,8 +47,7 @@ public class MyTime  {
         CurTime = StartTime;
         EndTime = StartTime + Duration;
 
-        // Each Start adds the timer to the manager again, so starting a running timer makes it
-        // update twice per frame.
+        // The manager holds a timer once, so starting a running timer only restarts it.
         MyTimeManager.AddTimer(this);
 
         StartCount++;
@@ -89,13 +88,12 @@ public class MyTime  {
     private  void End() {
         IsStart = false;
         FinishCount++;
+        // Removed before OnEnd, so a Start from OnEnd registers it again.
+        MyTimeManager.RemoveTimer(this);
 
         if (null != OnEnd) {
             OnEnd();
         }
-        // Removed after OnEnd. If OnEnd calls Start, the list briefly holds this timer twice,
-        // Remove drops only one, and it stays registered.
-        MyTimeManager.RemoveTimer(this);
     }
 
     private  void Loop() {

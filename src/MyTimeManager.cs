@@ -6,7 +6,9 @@ public class MyTimeManager : MonoBehaviour
     private static List<MyTime> timers = new List<MyTime>();
 
     public static void AddTimer(MyTime timer) {
-        timers.Add(timer);
+        if (!timers.Contains(timer)) {
+            timers.Add(timer);
+        }
     }
 
     public static void RemoveTimer(MyTime timer) {

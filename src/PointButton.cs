@@ -31,7 +31,7 @@ public class PointButton : Selectable
         isInput = false;
         isOn = !isOn;
         var anim = GameTool.GetCom<CommonAnimation>(pointObject);
-        anim.time = 0.1f;
+        anim.time = moveTime;
         anim.pointList.Clear();
         anim.pointList.Add(pointObject.transform.localPosition);
         anim.pointList.Add(isOn ? targetPos : startPos);

@@ -16,6 +16,7 @@ public class SXNativeDialog
         ID = -1;
         Title = title;
         Msg = msg;
+        Ok = ok;
         Close = close;
         Handle = handle;
     }

@@ -58,9 +58,9 @@ public class SlideOrientationUnits : MonoBehaviour
         float fvalueX = needOffset.x;
         float fvalueY = needOffset.y;
 
-        // Below y = x and above y = -x. With distance 1, offset (10, 2) gives 3 < 10 and 2 > -11,
+        // Below y = x and above y = -x. With distance 1, offset (10, 2) gives 3 < 10 and 1 > -10,
         // so right; (5, 5) gives none.
-        if (fvalueY + SlidingDistance < fvalueX && fvalueY > -fvalueX - SlidingDistance)
+        if (fvalueY + SlidingDistance < fvalueX && fvalueY - SlidingDistance > -fvalueX)
             return SliderVector.right;
         if (fvalueY > fvalueX + SlidingDistance && fvalueY < -fvalueX - SlidingDistance)
             return SliderVector.left;

@@ -21,7 +21,10 @@ public class UnityAdsMgr : MonoBehaviour
 
     private void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 
     // Use this for initialization

@@ -21,6 +21,9 @@ public class HintTests
         using (TestGame game = LevelTests.InLevel(3))
         {
             string levelJson = Path.Combine(game.SaveFolder, "config", "Level.json");
+            // A second ad manager that goes away leaves the first one in place.
+            Object.Destroy(new GameObject("UnityAdsMgr").AddComponent<UnityAdsMgr>().gameObject);
+            game.Run("wait 0.1");
             Assert.Equal("state: frame=Lv_3 nodes=GetHintNode goods=", game.Run("tap menuBtn", "tap tishiBtn"));
             Assert.Equal("", Shown());
             game.Run("tap getBtn");

@@ -127,13 +127,16 @@ public class SdkTests
     {
         using (TestGame game = new TestGame())
         {
+            AdsWrapper.FailNextLoad.Add("banner");
             SetUpAds(game, "");
             SXEventManager.SP.ExecuteEvent(SXAdsManager.Remove_ADS);
             Assert.Contains("Ads destroy: banner", game.Lines);
             Assert.Contains("Ads destroy: rect", game.Lines);
             Assert.Contains("Ads destroy: interstitial", game.Lines);
             Assert.DoesNotContain("Ads destroy: rewardedvideo", game.Lines);
-            game.Run("tap startBtn", "tap 1", "tap 1");
+            // The banner's pending retry goes with it.
+            game.Run("wait 50", "tap startBtn", "tap 1", "tap 1");
+            Assert.DoesNotContain("Ads loaded: banner", game.Lines);
             Assert.DoesNotContain("Ads show: banner", game.Lines);
             bool? result = null;
             AdsUtils.SP.ShowRewardedVideo((tag, args) => result = (bool)args[0]);

@@ -171,7 +171,7 @@ public class WidgetTests
             game.Host.Tap(c.gameObject);
             Assert.Equal(1f, group.alpha);
             Assert.False(group.interactable);
-            Assert.Single(got);
+            Assert.Equal(new[] { true }, got);
             Assert.Equal("mama_baga", AudioManager.Instance.GetComponent<AudioSource>().lastPlayed.name);
         }
     }
@@ -424,6 +424,12 @@ public class WidgetTests
             Assert.Equal(new[] { "start", "pause", "continue", "cancel", "end" }, got);
             Assert.Equal((false, 1, 0f, 2), (t.IsStart, t.FinishCount, t.Ratio, loops));
             Assert.InRange(updates, 38, 39);
+            // Starting a running timer restarts it at the same speed.
+            t.Start();
+            Tick(6);
+            t.Start();
+            Tick(15);
+            Assert.Equal(0.5f, t.Ratio, 3);
         }
     }
 }

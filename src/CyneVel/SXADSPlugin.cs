@@ -312,6 +312,8 @@ namespace CyneVel
 
         public virtual void Destory()
         {
+            // A pending retry goes with the unit.
+            SXSchedule.SP.RemoveSchedule(_timerLoadAds, this);
             m_SXADSPlugin.Destory(m_AdsID);
         }
 
@@ -433,9 +435,15 @@ namespace CyneVel
             if (m_FullTime > 0)
             {
                 m_Timing = true;
-                // Registers the counter; this class never removes it.
+                // Registers the counter; Destory removes it.
                 SXSchedule.SP.AddScheduleEntry(_interstitialTime, this);
             }
+        }
+
+        public override void Destory()
+        {
+            SXSchedule.SP.RemoveSchedule(_interstitialTime, this);
+            base.Destory();
         }
 
         private float m_CurTime = 0;
