@@ -227,7 +227,7 @@ namespace CyneVel
 
     /// <summary>
     /// Create must run before Load, Show or any other plugin call, because it fetches the plugin. A
-    /// failed load is retried after m_ReLoadTime until a load succeeds.
+    /// failed load is retried after m_ReLoadTime until a load succeeds or the unit is destroyed.
     /// </summary>
     public class SXAdsUnit
     {
