@@ -9,7 +9,7 @@ public class Lv_11 : LevelFrame {
     public MyAnimEvent shuAnim;
     public MyAnimEvent scAnim;
     public MyAnimEvent cgAnim;
-    private int curNnum;
+    private int clickCount;
     private bool isGet;
     /// <summary>
     /// Blocks clicks on sw_sq while tiaoAnim plays. Only tiaoAnim's end clears it.
@@ -35,18 +35,18 @@ public class Lv_11 : LevelFrame {
             isGet = true;
             MenuFrame.Instance.AddGoods(d_zd);
         };
-        UIEventListener.Get(sw_sq).onClick = OnClickQian;
+        UIEventListener.Get(sw_sq).onClick = OnClickSq;
     }
 
-    void OnClickQian() {
+    void OnClickSq() {
         if (!isPlay) {
             isPlay = true;
-            curNnum += 1;
+            clickCount += 1;
             // The first click jumps, the second fails unless d_zd was taken. After the second
             // click isPlay is never cleared, so sw_sq stops responding.
-            if (curNnum == 1) {
+            if (clickCount == 1) {
                 tiaoAnim.Play();
-            } else if (curNnum == 2) {
+            } else if (clickCount == 2) {
                 if (!isGet) {
                     zdAnim.Play();
                 }

@@ -15,7 +15,7 @@ public class Lv_13 : LevelFrame {
     public MyAnimEvent sbAnim;
     public MyAnimEvent jdAnim;
 
-    private int curInt;
+    private int clickCount;
 
     public override void Open() {
         base.Open();
@@ -47,10 +47,10 @@ public class Lv_13 : LevelFrame {
     }
 
     void OnClickMj() {
-        curInt += 1;
+        clickCount += 1;
         // From the third click on, d_dan becomes mjAnim's first end-show object. endShowGo needs
         // at least one element.
-        if (curInt >= 3) {
+        if (clickCount >= 3) {
             mjAnim.endShowGo[0] = d_dan;
         }
         mjAnim.Play();
