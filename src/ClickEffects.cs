@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class ClickEffects : MonoBehaviour
 {
@@ -16,11 +15,11 @@ public class ClickEffects : MonoBehaviour
 	void Awake () {
 		if(anim.sizeEndAction == null)
 		{
-			anim.sizeEndAction = new UnityAction(AnimEnd);
+			anim.sizeEndAction = AnimEnd;
 		}
 		if(anim1.sizeEndAction == null)
 		{
-			anim1.sizeEndAction = new UnityAction(PlayEnd);
+			anim1.sizeEndAction = PlayEnd;
 		}	
 	}
 	

@@ -42,8 +42,7 @@ public class DataManage
     {
         // Only writes the file. The cached barrier is not replaced, so GetBarrierData keeps
         // returning the object it loaded first.
-        JsonData data = (JsonData)JsonMapper.ToJson(barrierData);
-        MiscUtils.CreateTextFile(UtilPath.setConfigPath, data.ToString());
+        MiscUtils.CreateTextFile(UtilPath.setConfigPath, JsonMapper.ToJson(barrierData));
     }
 
     public BarrierData GetBarrierData()
@@ -72,8 +71,7 @@ public class DataManage
     {
         // Saves the whole levelList, so select must be an element of that list already edited in
         // place. Listeners fire after the write.
-        JsonData data = (JsonData)JsonMapper.ToJson(levelList);
-        MiscUtils.CreateTextFile(UtilPath.levelConfigPath, data.ToString());
+        MiscUtils.CreateTextFile(UtilPath.levelConfigPath, JsonMapper.ToJson(levelList));
         onUpdataLevel.Fire(select);
     }
 

@@ -35,8 +35,7 @@ public class Lv_5 : LevelFrame
     }
     void OnClickGZ()
     {
-        RadioButton temp = yfList.Find(p => p.isOn == false);
-        if (temp == null)
+        if (yfList.Find(p => p.isOn == false) == null)
             MenuFrame.Instance.AddGoods(d_gz);
     }
     public override void UseGoods(string goodsName, GameObject zoneGo)
