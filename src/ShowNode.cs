@@ -8,7 +8,7 @@ public class ShowNode : Node
     /// </summary>
     public void SetIcon(string goodsName)
     {
-        Sprite sprite = ResourcesManager.Instance.GetSprite("Goods/" + goodsName);
+        Sprite sprite = ResourcesManager.Instance.GetSprite(UtilPath.goods + goodsName);
         if (sprite != null)
         {
             icon.sprite = sprite;
