@@ -36,7 +36,7 @@ public class Lv_19 : LevelFrame
         };
         sbAnim.onEndEvent = delegate ()
         {
-            OverFrame(false, "sb");;
+            OverFrame(false, "sb");
         };
         // The d_lyg pickup reappears only after its animation ends, letting the player collect it
         // again.

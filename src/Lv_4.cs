@@ -14,7 +14,7 @@ public class Lv_4 : LevelFrame
         cgAnim.onEndEvent = () => OverFrame(true, "cg");
         sbAnim.onEndEvent = () => OverFrame(false, "sb");
          tjAnim.onEndEvent = () => MenuFrame.Instance.ResetGoods(d_xcq.name);
-        xcqAnim.onEndEvent = () => MenuFrame.Instance.ResetGoods(d_xcq.name); ;
+        xcqAnim.onEndEvent = () => MenuFrame.Instance.ResetGoods(d_xcq.name);
 
         UIEventListener.Get(d_xcq, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods;
         UIEventListener.Get(sw_ma, AudioSoundType.None).onClick = () => sbAnim.Play();

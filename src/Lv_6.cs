@@ -15,8 +15,8 @@ public class Lv_6 : LevelFrame
         ltAnim.onEndEvent = () => OverFrame(false, "sb");
         sfAnim.onEndEvent = () => OverFrame(false, "sw6_sb");
 
-        UIEventListener.Get(d_yc, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods; ;
-         UIEventListener.Get(d_jd, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods; ;
+        UIEventListener.Get(d_yc, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods;
+         UIEventListener.Get(d_jd, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods;
          UIEventListener.Get(sw_lt, AudioSoundType.None).onClick = () => ltAnim.Play();
         UIEventListener.Get(sw_qian, AudioSoundType.None).onClick = () => cgAnim.Play();
     }

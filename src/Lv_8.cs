@@ -18,7 +18,7 @@ public class Lv_8 : LevelFrame
         cdAnim.onEndEvent = () => OverFrame(false, "sw8_sb1");
         jxAnim.onEndEvent = () => { isCut = true; }; //剪刀剪绳
         UIEventListener.Get(d_jd, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods;
-        UIEventListener.Get(d_lsd, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods; ;
+        UIEventListener.Get(d_lsd, AudioSoundType.None).onClickGo = MenuFrame.Instance.AddGoods;
         UIEventListener.Get(sw_sy, AudioSoundType.None).onClick = () => stAnim.Play();
         UIEventListener.Get(sw_qian, AudioSoundType.None).onClick = () => cgAnim.Play();
         UIEventListener.Get(sw_hua.gameObject, AudioSoundType.None).onClick =
