@@ -29,8 +29,7 @@ public class MyTime  {
             }
             // Fraction of Duration elapsed, e.g. Duration 2 with 0.5 s gone gives 1 - 1.5 / 2 =
             // 0.25. Duration must be nonzero.
-            float value = 1 - (EndTime - CurTime) / Duration;
-            return value;
+            return 1 - (EndTime - CurTime) / Duration;
         }
 
     }
