@@ -82,10 +82,9 @@ public class LevelTests
     {
         using (TestGame game = InLevel(level))
         {
-            string state = null;
             foreach (string command in commands.Split(';'))
             {
-                state = game.Run(command);
+                game.Run(command);
                 Assert.DoesNotContain(game.Lines, l => l.StartsWith("no active object") || l.Contains("Exception"));
             }
             Assert.Null(Result());
